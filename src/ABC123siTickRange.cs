@@ -412,7 +412,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 							// Each flip gets a new tag number, so earlier vertical lines stay on
 							// the chart.
 							tagNumber++;
-							NinjaTrader.NinjaScript.DrawingTools.Draw.VerticalLine(this, tagNumber.ToString(), 0, PVLineColor, DashStyleHelper.Dash, NVLineWidth);	
+							NinjaTrader.NinjaScript.DrawingTools.Draw.VerticalLine(this, tagNumber.ToString(), 0, PVLineColor, PVLineStyle, NVLineWidth);	
 						}
 						if (bPlayTrendChangeSound)
 							PlaySound(BuyNewSoundFile);
@@ -442,7 +442,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 					if (BShowVerticalLine)
 					{
 						tagNumber++;
-						NinjaTrader.NinjaScript.DrawingTools.Draw.VerticalLine(this, tagNumber.ToString(), 0, PVLineColor, DashStyleHelper.Dash, NVLineWidth);	
+						NinjaTrader.NinjaScript.DrawingTools.Draw.VerticalLine(this, tagNumber.ToString(), 0, PVLineColor, PVLineStyle, NVLineWidth);	
 					}
 					if (bPlayTrendChangeSound)
 						PlaySound(SellNewSoundFile);
@@ -459,10 +459,12 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 			{
 				// Retrace arrows are tested only on ticks after a bar's first. The first arrow of
 				// each trend sets nArrowCount, which blocks further arrows until the next flip.
-				// The sell arrow is placed one tick below the level, just as the buy arrow is.
+				// The buy arrow is placed one tick below its level and the sell arrow one tick above its
+				// level, each pointing at it; both are drawn only while ShowLiveRetraceArrow is on.
 				if (upTrend && (Low[0] <= dReEntryBuyValue) && nArrowCount == 0)
 				{
-					NinjaTrader.NinjaScript.DrawingTools.Draw.ArrowUp(this, CurrentBar.ToString(),false, 0, dReEntryBuyValue - 1* TickSize, PUpColor);
+					if (bShowLiveRetraceArrow)
+						NinjaTrader.NinjaScript.DrawingTools.Draw.ArrowUp(this, CurrentBar.ToString(),false, 0, dReEntryBuyValue - 1* TickSize, PUpColor);
 					nArrowCount = nArrowCount +1;
 					
 					if (bPlaySound)
@@ -472,7 +474,8 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 				}
 				if (!upTrend && (High[0] >= dReEntrySellValue) && nArrowCount == 0)
             	{
-					NinjaTrader.NinjaScript.DrawingTools.Draw.ArrowDown(this, CurrentBar.ToString(), false, 0, dReEntrySellValue - 1*TickSize, PDownColor);
+					if (bShowLiveRetraceArrow)
+						NinjaTrader.NinjaScript.DrawingTools.Draw.ArrowDown(this, CurrentBar.ToString(), false, 0, dReEntrySellValue + 1*TickSize, PDownColor);
 					nArrowCount = nArrowCount +1;
 					
 					if (bPlaySound)
@@ -2204,7 +2207,6 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
             set { PVLineColor = Serialize.StringToBrush(value); }
         }
 		
-		[XmlIgnore()]
 		[Display(
 			Name = "Transition Line Style", 
 			Description = "Line Style", 
@@ -2214,11 +2216,8 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 		{ get; set; }
 		
 		/// <summary>
-		/// XmlIgnore with no string form means the width is not saved with the workspace, and
-		/// neither is PVLineStyle. Both fall back to the SetDefaults values on reload. NVLineWidth
-		/// has no clamp.
+		/// Saved with the workspace, as PVLineStyle is. NVLineWidth has no clamp.
 		/// </summary>
-		[XmlIgnore()]
 		[Display(
 			Name = "Transition Line Width", 
 			Description = "Line Width", 
@@ -2231,7 +2230,8 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 		
 		#region SOUNDS
 		/// <summary>
-		/// This flag is not read in OnBarUpdate. Retrace arrows are drawn whatever its value.
+		/// Retrace arrows are drawn only while this flag is on; the arrow count and the sounds do not
+		/// depend on it.
 		/// </summary>
 		[Display(ResourceType = typeof(Custom.Resource), Name = "Show Arrow Retrace", GroupName = "Sounds", Order = 0)]
 		public bool ShowLiveRetraceArrow
