@@ -561,10 +561,11 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 				if (CurrentBar < 16)
 					return;
 				
-				// Bar 16 seeds the box from the swing high found five bars back with strength 5.
-				// The box hangs 8 * nRangeSize ticks below that high. Example: RangeSize 6,
-				// TickSize 0.25, swing high 100 gives LowRange 88 and MidRange 94.
-				if (CurrentBar == 16)
+				// The first bar past the warm-ups above (dHigh still 0) seeds the box from the
+				// swing high found five bars back with strength 5. The box hangs 8 * nRangeSize
+				// ticks below that high. Example: RangeSize 6, TickSize 0.25, swing high 100 gives
+				// LowRange 88 and MidRange 94.
+				if (dHigh == 0)
 				{
 					dHigh = Swing(5).SwingHigh[5];
 					// dLow is always kept exactly 8 * nRangeSize ticks below dHigh. Each branch
