@@ -306,7 +306,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 		public void plotUpTrendLine(double tempc)
 		{
 			if (bDisplayTrendTracker)
-				Values[15][0] = tempc;
+				UpTrend[0] = tempc;
 			
 			if (BColorBars)
 			{
@@ -336,7 +336,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 		public void plotDownTrend(double tempd)
 		{
 			if (bDisplayTrendTracker)
-				Values[14][0] = tempd;
+				DownTrend[0] = tempd;
 			
 			if (BColorBars)
 			{
