@@ -22,7 +22,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 		private double		dReEntryBuyValue, dReEntrySellValue;
 		private int			nResetIndex, dTargettemp = 1;
 		private bool		upTrend = true;
-		private double 		tempa, tempb, tempc, tempd;
+		private double 		tempa, tempb, dLowerBand, dUpperBand;
 		private int			tagNumber = 1;
 		
 		// point and figure
@@ -303,10 +303,10 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 		/// level used for buy retrace arrows. The bar gets the retrace colour instead while Close
 		/// is under the last down-trend level.
 		/// </summary>
-		public void plotUpTrendLine(double tempc)
+		public void plotUpTrendLine(double dLevel)
 		{
 			if (bDisplayTrendTracker)
-				UpTrend[0] = tempc;
+				UpTrend[0] = dLevel;
 			
 			if (BColorBars)
 			{
@@ -325,18 +325,18 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 				BarBrush = null;
 			}
 			
-			dLastUpTrendLine  = tempc;
-			dReEntryBuyValue = tempc;
+			dLastUpTrendLine  = dLevel;
+			dReEntryBuyValue = dLevel;
 		}
 		
 		/// <summary>
 		/// This mirrors plotUpTrendLine for the down trend. The retrace colour applies while Close
 		/// is above the last up-trend level.
 		/// </summary>
-		public void plotDownTrend(double tempd)
+		public void plotDownTrend(double dLevel)
 		{
 			if (bDisplayTrendTracker)
-				DownTrend[0] = tempd;
+				DownTrend[0] = dLevel;
 			
 			if (BColorBars)
 			{
@@ -352,13 +352,13 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 			{
 				BarBrush = null;
 			}
-			dLastDownTrendLine = tempd;
-			dReEntrySellValue= tempd;
+			dLastDownTrendLine = dLevel;
+			dReEntrySellValue= dLevel;
 		}
 			
 		/// <summary>
-		/// This computes the band for the next trend update. tempc is the lower band (HMA minus the
-		/// scaled ATR) and tempd the upper band. Both are rounded down to the tick.
+		/// This computes the bands for the next trend update. dLowerBand is HMA minus the scaled ATR
+		/// and dUpperBand HMA plus it. Both are rounded down to the tick.
 		/// </summary>
 		public void CallTrendTrackerCalculation()
 		{
@@ -372,14 +372,14 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 		    	dMoveAvg = HMA(NSmoothingPeriod)[0];
 				dMoveAvg = System.Math.Round(dMoveAvg, 2);
 				// ATR is rounded to 2 decimals before it is multiplied, so the product is not
-				// rounded. Example: ATR 3.456 gives 3.46 * 2.786 = 9.63956. With HMA 100.12, tempc
-				// = 90.48044 and tempd = 109.75956, which round down to 90.25 and 109.75 at tick
-				// 0.25.
+				// rounded. Example: ATR 3.456 gives 3.46 * 2.786 = 9.63956. With HMA 100.12,
+				// dLowerBand = 90.48044 and dUpperBand = 109.75956, which round down to 90.25 and
+				// 109.75 at tick 0.25.
 				dATR = System.Math.Round(dATR, 2) * DMultiplier;
-				tempc = (dMoveAvg - dATR);
-				tempd = (dMoveAvg + dATR);
-				tempc = Instrument.MasterInstrument.RoundDownToTickSize(tempc);
-	   			tempd = Instrument.MasterInstrument.RoundDownToTickSize(tempd);
+				dLowerBand = (dMoveAvg - dATR);
+				dUpperBand = (dMoveAvg + dATR);
+				dLowerBand = Instrument.MasterInstrument.RoundDownToTickSize(dLowerBand);
+	   			dUpperBand = Instrument.MasterInstrument.RoundDownToTickSize(dUpperBand);
 			}
 		}
 		
@@ -398,7 +398,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 				// happen before a downward flip has set a real down level.
 				if (Close[0] > dDownTrendOld && !upTrend)
 				{
-						dUpTrendOld = tempc;
+						dUpTrendOld = dLowerBand;
 						plotUpTrendLine(dUpTrendOld);
 						upTrend = true;
 						
@@ -421,9 +421,9 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 				else if (Close[0] >= dUpTrendOld && (upTrend))
 				{
 					// This is the ratchet: the up level only moves higher. dUpTrendOld starts at
-					// 0, so the first up-trend bar takes tempc as it is.
-					if ( tempc > dUpTrendOld)
-						dUpTrendOld = tempc;
+					// 0, so the first up-trend bar takes dLowerBand as it is.
+					if ( dLowerBand > dUpTrendOld)
+						dUpTrendOld = dLowerBand;
 							plotUpTrendLine(dUpTrendOld);
 				}
 				
@@ -432,7 +432,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 				// same bar.
 				if (Close[0] < dUpTrendOld && upTrend)
 				{
-					dDownTrendOld = tempd;
+					dDownTrendOld = dUpperBand;
 					plotDownTrend(dDownTrendOld);
 					upTrend = false;
 					
@@ -450,8 +450,8 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 				else if (Close[0] <= dDownTrendOld && !upTrend)
             	{
 					// This is the ratchet for the down level: it only moves lower.
-					if (tempd < dDownTrendOld)
-						dDownTrendOld = tempd;
+					if (dUpperBand < dDownTrendOld)
+						dDownTrendOld = dUpperBand;
 					plotDownTrend(dDownTrendOld);
 				}
 			}
@@ -1390,8 +1390,8 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 				
 				#endregion
 				
-				// The trend tracker runs on primary bars only. It uses tempc and tempd, which are
-				// last set by the 1-minute series.
+				// The trend tracker runs on primary bars only. It uses dLowerBand and dUpperBand,
+				// which are last set by the 1-minute series.
 				CallTrendTracker();
 			}
 			
