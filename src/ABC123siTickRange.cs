@@ -20,9 +20,9 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 		/// </summary>
 		public double		dMoveAvg, dATR, dUpTrendOld, dDownTrendOld = 9999999999;
 		private double		dReEntryBuyValue, dReEntrySellValue;
-		private int			nResetIndex, dTargettemp = 1;
+		private int			nResetIndex;
 		private bool		upTrend = true;
-		private double 		tempa, tempb, dLowerBand, dUpperBand;
+		private double 		dLowerBand, dUpperBand;
 		private int			tagNumber = 1;
 		
 		// point and figure
@@ -30,7 +30,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 		public double dLastDownTrendLine, dLastUpTrendLine;
 		
 		private bool		exists;
-		private int 		ntempCount, nArrowCount;
+		private int 		nArrowCount;
 		/// <summary>
 		/// bWhiteActivated starts true, so the zone state begins neutral.
 		/// </summary>
