@@ -49,7 +49,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 		private		bool			bSwingHighFound = false;
 		private		double		dSwingLow,  dLastSwingLow; 
 		private		bool			bSwingLowFound = false;
-		private		System.DateTime		x1,x2, dOriginalTime;
+		private		System.DateTime		x1,x2, tOriginalTime;
 		private		double		y1, y2,dOriginalYCoord;
 		private 		double                                dHighCount, dLowCount;
 		
@@ -1124,7 +1124,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 									y1 = dSwingHigh;
 									y2 = dLastLightningYCoord;
 									dLastSwingHigh = y1;
-									dOriginalTime = x2;
+									tOriginalTime = x2;
 									dOriginalYCoord = y2;
 									nOriginalLightningCount = nLightning2Count;
 
@@ -1145,7 +1145,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 									// only does so if the new high is above the last one, so the
 									// segment reaches the most extreme pivot.
 									x1 = Time[0];
-									x2 = dOriginalTime;
+									x2 = tOriginalTime;
 									y1 = dSwingHigh;
 									y2 = dOriginalYCoord;
 									nLightning2Count = nOriginalLightningCount;
@@ -1258,7 +1258,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 									x2 = tLightningTime;
 									y1 = dSwingLow;
 									y2 = dLastLightningYCoord;
-									dOriginalTime = x2;
+									tOriginalTime = x2;
 									dOriginalYCoord = y2;
 									nOriginalLightningCount = nLightning2Count;
 
@@ -1275,7 +1275,7 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 								else
 								{
 									x1 = Time[0];
-									x2 = dOriginalTime;
+									x2 = tOriginalTime;
 									y1 = dSwingLow;
 									y2 = dOriginalYCoord;
 									nLightning2Count = nOriginalLightningCount;
