@@ -251,8 +251,6 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 				// An empty Name keeps the indicator's label off the chart.
 				Name						= "";
 				
-				Name						= "";
-				
 				// Plots 9 and 10 are SwingHigh and SwingLow, plots 12 and 13 the two cloud lines,
 				// and plots 14 and 15 the down and up trend lines. These indices must match the
 				// AddPlot order above.
