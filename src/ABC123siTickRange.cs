@@ -9,7 +9,8 @@ using NinjaTrader.Gui;
 namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 {
 	/// <summary>
-	/// Entering the description for your new custom Indicator here.
+	/// A range box of nine levels with an entry/exit cloud, a momentum line, zone and candle
+	/// colours, swing marks and lines, pivot markers and an ATR/HMA trend tracker.
 	/// </summary>
 	public class ABC123siTickRange : Indicator
 	{
@@ -1173,9 +1174,9 @@ namespace NinjaTrader.NinjaScript.Indicators.OBVIVAN
 						}
 						if (bSwingHighFound)
 						{
-							// n2SwingCurrentBar and n12RangeStartBar are never assigned anywhere
-							// in this class, so n stays 0 and only the current bar is written
-							// here.
+							// n2SwingCurrentBar is never assigned anywhere in this class, and
+							// n12RangeStartBar only copies it, so n stays 0 and only the current
+							// bar is written here.
 							int n = n2SwingCurrentBar - n12RangeStartBar;
 							for (int j = 0; j<= n ;j++)
 							{
